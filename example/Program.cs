@@ -75,6 +75,8 @@ public static class Commands
         s.AppendFormat("; eater at x {0:0.00}\n", Engine.SceneObjects.First(o => o.tag == "NPCEater").transform.position.x);
         s.AppendLine("placed: " + string.Join(", ", crowd.Where(n => n.gameObject.name.StartsWith("Spectator")).Select(n => string.Format(
             "{0} {1} colour {2:0.00} {3:0.00} {4:0.00} {5:0.00}", n.gameObject.name, n.myNPCState, n.mainSprite.color.r, n.mainSprite.color.g, n.mainSprite.color.b, n.mainSprite.color.a))));
+        var shot = Engine.SceneObjects.First(o => o.name == "PlayerShot");
+        s.AppendLine("shot: " + (shot.activeSelf && shot.transform.position.x > -50 ? "flying at " + At(shot) : "hidden"));
         var boss = Scene.bossHandler.bossObject;
         s.AppendLine("boss: " + (boss.activeSelf ? "shown at " + At(boss) + ", " + Scene.bossHandler.bossAnimator.state : "hidden"));
         s.AppendFormat("boss patrol at y {0:0.00}\n", Scene.patrol.bc.transform.position.y);
