@@ -54,7 +54,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component
         {
             var c = (T)Attach((Component)Activator.CreateInstance(typeof(T), true));
-            if (Engine.Live(this) && !Engine.loading) Engine.Awake(c);
+            Engine.Awake(c);
             return c;
         }
 
@@ -66,7 +66,7 @@ namespace UnityEngine
             if (activeSelf == value) return;
             activeSelf = value;
             if (!value) Engine.StopCoroutines(this);
-            else if (Engine.Live(this) && !Engine.loading) Engine.AwakeTree(this);
+            else Engine.AwakeTree(this);
         }
 
         internal bool activeInHierarchy
