@@ -78,7 +78,9 @@ public static class Commands
         var shot = Engine.SceneObjects.First(o => o.name == "PlayerShot");
         s.AppendLine("shot: " + (shot.activeSelf && shot.transform.position.x > -50 ? "flying at " + At(shot) : "hidden"));
         var boss = Scene.bossHandler.bossObject;
-        s.AppendLine("boss: " + (boss.activeSelf ? "shown at " + At(boss) + ", " + Scene.bossHandler.bossAnimator.state : "hidden"));
+        Color tint = boss.GetComponent<SpriteRenderer>().color;
+        s.AppendLine("boss: " + (boss.activeSelf ? string.Format("shown at {0}, {1}, colour {2:0.00} {3:0.00} {4:0.00}",
+            At(boss), Scene.bossHandler.bossAnimator.state, tint.r, tint.g, tint.b) : "hidden"));
         s.AppendFormat("boss patrol at y {0:0.00}\n", Scene.patrol.bc.transform.position.y);
         s.AppendLine("warning: " + Scene.warning.anim.state);
         return s.ToString();

@@ -125,6 +125,7 @@ public static class Scene
         bossHealth.mSlider = Make("BossHealthSlider", bossHealth.gameObject, false).AddComponent<Slider>();
 
         bossHandler = Make("BossHandler").AddComponent<BossHandler>();
+        bossHealth.boss = bossHandler;
         var boss = Make("Boss", bossHandler.gameObject, false);
         boss.AddComponent<SpriteRenderer>();
         bossHandler.bossAnimator = boss.AddComponent<Animator>();

@@ -97,8 +97,8 @@ public class BossHandler : MonoBehaviour
         float timer = 0;
         float cooldown = 5;
 
-        // The loop ends after the frame in which BossDead clears bossLoop.
-        while (bossLoop)
+        // Once BossDead clears bossLoop, the loop runs on only until the hurt fade is done.
+        while (bossLoop || hurt)
         {
             timer += Time.deltaTime;
 
@@ -126,6 +126,7 @@ public class BossHandler : MonoBehaviour
                 }
             }
             #endregion
+            if (!bossLoop) { yield return null; continue; }
             bossShotScale = Mathf.Lerp(1, 1.5f, timer / cooldown);
 
             if (timer >= cooldown)

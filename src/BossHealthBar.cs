@@ -7,6 +7,7 @@ using UnityEngine.UI;
 public class BossHealthBar : MonoBehaviour
 {
     public Slider mSlider;
+    public BossHandler boss;
 
     void Awake()
     {
@@ -22,9 +23,8 @@ public class BossHealthBar : MonoBehaviour
 
     void OnBossReady()
     {
-        // Set to 3 to match the default baseHealth; damage then writes the remaining health
-        // directly.
-        mSlider.value = 3;
+        // Starts at the boss's baseHealth; damage then writes the remaining health directly.
+        mSlider.value = boss.baseHealth;
         mSlider.gameObject.SetActive(true);
     }
 
