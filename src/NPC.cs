@@ -76,7 +76,7 @@ public class NPC : PoolableObject {
         // The null check guards against a destroyed NPC still on the static event after Despawn.
         if (myNPCState == NPCState.INVISIBLE && this!=null)
         {
-            StartCoroutine(LerpColor(invisibleColor, neutralColor, 0.25f, false));
+            StartCoroutine(LerpColor(invisibleColor, neutralColor, lerpSpeed, false));
             // Set at once so later touches score even while the fade runs.
             myNPCState = NPCState.NEUTRAL;
         }
@@ -89,7 +89,7 @@ public class NPC : PoolableObject {
             // Marked touched so later player contact replays the cheer without scoring again.
             touched = true;
             mainAnimator.Play("Cheers");
-            StartCoroutine(LerpColor(startupColor, cheersColor, 0.25f, false));
+            StartCoroutine(LerpColor(startupColor, cheersColor, lerpSpeed, false));
         }
     }//end OnGameInitiated
 	
